@@ -68,6 +68,16 @@ public class 文件目录Tests : IDisposable
     }
 
     [Fact]
+    public void 关闭句柄()
+    {
+        using FileStream fs = new FileStream(Path.Combine(临时目录, "句柄.txt"), FileMode.Create, FileAccess.Write, FileShare.None, 0);
+        var handle = fs.SafeFileHandle;
+        文件目录.文件_关闭(handle.DangerousGetHandle());
+        Assert.Throws<UnauthorizedAccessException>(() => fs.WriteByte(1)); //EBADF
+        handle.SetHandleAsInvalid();
+    }
+
+    [Fact]
     public void 清空目录()
     {
         建文件("a.txt");
