@@ -88,12 +88,52 @@ public class 文件目录Tests : IDisposable
     }
 
     [Fact]
-    public void 创建目录与运行目录()
+    public void 移动与复制文件()
+    {
+        string 源 = Path.Combine(临时目录, "源"), 目标 = Path.Combine(临时目录, "目标");
+        Directory.CreateDirectory(目标);
+        建文件("源/a.txt");
+        建文件("源/b.txt");
+        文件目录.文件_移动(源, 目标, "a.txt");
+        文件目录.文件_复制(源, 目标, "b.txt");
+        Assert.False(File.Exists(Path.Combine(源, "a.txt")));
+        Assert.True(File.Exists(Path.Combine(目标, "a.txt")));
+        Assert.True(File.Exists(Path.Combine(源, "b.txt")));
+        Assert.True(File.Exists(Path.Combine(目标, "b.txt")));
+    }
+
+    [Fact]
+    public void 移动或复制不存在的文件()
+    {
+        string 源 = Path.GetDirectoryName(建文件("源/a.txt"));
+        StringWriter 输出 = new StringWriter();
+        Console.SetOut(输出);
+        文件目录.文件_移动(源, 临时目录, "无.txt");
+        文件目录.文件_复制(源, 临时目录, "无.txt");
+        Assert.Equal("目标文件 无.txt 不存在\n目标文件 无.txt 不存在\n", 输出.ToString());
+        Assert.Equal(new[] { 源 }, Directory.GetFileSystemEntries(临时目录));
+    }
+
+    [Fact]
+    public void 创建目录()
     {
         string path = Path.Combine(临时目录, "a", "b");
         文件目录.目录_创建目录(path);
         Assert.True(Directory.Exists(path));
-        Assert.Equal(AppDomain.CurrentDomain.BaseDirectory, 文件目录.目录_取运行目录());
+    }
+
+    [Fact]
+    public void 运行目录下的文件和dat目录()
+    {
+        string 运行目录 = 文件目录.目录_取运行目录(), dat = Path.Combine(运行目录, "dat");
+        Assert.Equal(AppDomain.CurrentDomain.BaseDirectory, 运行目录);
+        文件目录.文件_文件写出("文本", @"\name.txt", Encoding.UTF8);
+        Assert.True(File.Exists(Path.Combine(运行目录, "name.txt")));
+        Assert.Equal("文本", 文件目录.文件_文件读入(@"\name.txt"));
+        Directory.CreateDirectory(Path.Combine(dat, "甲"));
+        Assert.Equal("甲", Assert.Single(文件目录.目录_取目录组(null)).Name);
+        Directory.Delete(dat, true);
+        File.Delete(Path.Combine(运行目录, "name.txt"));
     }
 
     [Theory]

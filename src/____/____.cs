@@ -150,7 +150,7 @@ namespace zenretix
             string[] str = Directory.GetFileSystemEntries(dirPath);
             foreach (string s in str)
             {
-                if (File.Exists(dirPath + @"\" + name))
+                if (File.Exists(dirPath + Path.DirectorySeparatorChar + name))
                 {
                     Flage = true;
                     break;
@@ -161,7 +161,7 @@ namespace zenretix
                 Console.WriteLine("目标文件 " + name + " 不存在");
                 return;
             }
-            File.Move(dirPath + @"\" + name, tarPath + @"\" + name);
+            File.Move(dirPath + Path.DirectorySeparatorChar + name, tarPath + Path.DirectorySeparatorChar + name);
         }
         #endregion
 
@@ -178,7 +178,7 @@ namespace zenretix
             String[] str = Directory.GetFileSystemEntries(dirPath);
             foreach (String s in str)
             {
-                if (File.Exists(dirPath + @"\" + name))
+                if (File.Exists(dirPath + Path.DirectorySeparatorChar + name))
                 {
                     Flage = true;
                     break;
@@ -189,7 +189,7 @@ namespace zenretix
                 Console.WriteLine("目标文件 " + name + " 不存在");
                 return;
             }
-            File.Copy(dirPath + @"\" + name, tarPath + @"\" + name);
+            File.Copy(dirPath + Path.DirectorySeparatorChar + name, tarPath + Path.DirectorySeparatorChar + name);
         }
         #endregion
 
@@ -229,7 +229,7 @@ namespace zenretix
             //文件路径以\开头是相对路径
             if (path.Substring(0, 1) == "\\")
             {
-                fileName = AppDomain.CurrentDomain.BaseDirectory + path;
+                fileName = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, path.Substring(1).Replace('\\', Path.DirectorySeparatorChar));
             }
 
             string Content = "";
@@ -260,7 +260,7 @@ namespace zenretix
             string fileName = path;
             if (path.Substring(0, 1) == "\\")
             {
-                fileName = AppDomain.CurrentDomain.BaseDirectory + path;
+                fileName = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, path.Substring(1).Replace('\\', Path.DirectorySeparatorChar));
             }
 
             try
@@ -300,7 +300,7 @@ namespace zenretix
         public static DirectoryInfo[] 目录_取目录组(string path)
         {
             //读取运行目录下的根文件组
-            System.IO.DirectoryInfo root = new System.IO.DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory + "\\dat");
+            System.IO.DirectoryInfo root = new System.IO.DirectoryInfo(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "dat"));
             return root.GetDirectories();
         }
         #endregion
