@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Threading;
 using Xunit;
@@ -29,6 +30,17 @@ public class 文件目录Tests : IDisposable
         string a = 建文件("a.txt"), b = 建文件("子/b.log"), c = 建文件("子/孙/c.txt");
         Assert.Equal(new[] { a, b, c }, 文件目录.文件_获取目录下的所有文件(临时目录));
         Assert.Equal(new[] { a, c }, 文件目录.文件_获取目录下的所有文件(临时目录, "*.txt"));
+        Assert.Equal(new[] { a, b, c }, 文件目录.文件_获取目录下的所有文件2(临时目录));
+    }
+
+    [Fact]
+    public void 子目录文本()
+    {
+        string a = Path.Combine(临时目录, "a"), b = Path.Combine(临时目录, "b");
+        Directory.CreateDirectory(a);
+        Directory.CreateDirectory(b);
+        建文件("c.txt");
+        Assert.Equal(new[] { "", a, b }, 文件目录.目录_获取子目录(临时目录).Split("\r\n").Order());
     }
 
     [Fact]

@@ -65,7 +65,7 @@ namespace zenretix
             }
             foreach (string p in Directory.GetDirectories(path))
             {
-                 文件_获取目录下的所有文件2(p);
+                li.AddRange(文件_获取目录下的所有文件2(p));
             }
             return li;
         }
@@ -312,7 +312,7 @@ namespace zenretix
         public static string 目录_获取子目录(string path)
         {
             String E4A = "";
-            string[] dirs = Directory.GetDirectories(@"D:\E4A");
+            string[] dirs = Directory.GetDirectories(path);
             foreach (string dir in dirs)
             {
                 E4A = E4A + dir + "\r\n";
