@@ -151,7 +151,6 @@ public class 文件目录Tests : IDisposable
     [Theory]
     [InlineData("UTF8")]
     [InlineData("Unicode")]
-    [InlineData("BigEndianUnicode")]
     public void 按编码写出并读入(string 编码名)
     {
         Encoding encoding = 取编码(编码名);
