@@ -158,6 +158,7 @@ public class 文件目录Tests : IDisposable
         文件目录.文件_文件写出(文本, path, encoding);
         Assert.Equal([.. encoding.GetPreamble(), .. encoding.GetBytes(文本)], File.ReadAllBytes(path));
         Assert.Equal(文本, 文件目录.文件_文件读入(path));
+        Assert.Throws<DirectoryNotFoundException>(() => 文件目录.文件_文件写出(文本, Path.Combine(临时目录, "无", "a.txt"), encoding));
     }
 
     [Theory]

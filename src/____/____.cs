@@ -276,7 +276,7 @@ namespace zenretix
             }
             catch (Exception)
             {
-
+                throw;
             }
         }
         #endregion
