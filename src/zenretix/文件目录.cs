@@ -4,14 +4,13 @@ using System.IO;
 using System.Diagnostics;
 using System.Runtime.InteropServices;
 using System.Text;
-using zenretix;
 namespace zenretix
 {
     public class 文件目录
     {
 
         #region 关闭句柄API
-        [DllImport("Kernel32.dll", EntryPoint = "CloseHandle", CharSet = CharSet.Auto, SetLastError = true)]//引入"Kernal32.dll"含CloseHandle函数API
+        [DllImport("Kernel32.dll", EntryPoint = "CloseHandle", CharSet = CharSet.Auto, SetLastError = true)]//引入"Kernel32.dll"含CloseHandle函数API
         public static extern bool CloseHandle(IntPtr handle);//声明CloseHandle函数
         #endregion
 
@@ -201,16 +200,16 @@ namespace zenretix
         public void 文件_删除(string filepath)
         {
             DirectoryInfo Dir = new DirectoryInfo(filepath);
-            foreach (FileSystemInfo dir in Dir.GetFileSystemInfos())
+            foreach (FileSystemInfo item in Dir.GetFileSystemInfos())
             {
-                if (dir is DirectoryInfo)
+                if (item is DirectoryInfo)
                 {
-                    DirectoryInfo subdir = new DirectoryInfo(dir.FullName);
+                    DirectoryInfo subdir = new DirectoryInfo(item.FullName);
                     subdir.Delete(true); //删除子目录及文件
                 }
                 else
                 {
-                    File.Delete(dir.FullName); //删除指定文件
+                    File.Delete(item.FullName); //删除指定文件
                 }
             }
         }
@@ -300,7 +299,7 @@ namespace zenretix
         public static DirectoryInfo[] 目录_取目录组(string path)
         {
             //读取运行目录下的根文件组
-            System.IO.DirectoryInfo root = new System.IO.DirectoryInfo(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "dat"));
+            DirectoryInfo root = new DirectoryInfo(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "dat"));
             return root.GetDirectories();
         }
         #endregion
@@ -311,13 +310,13 @@ namespace zenretix
         /// </summary>
         public static string 目录_获取子目录(string path)
         {
-            String E4A = "";
+            String dirList = "";
             string[] dirs = Directory.GetDirectories(path);
             foreach (string dir in dirs)
             {
-                E4A = E4A + dir + "\r\n";
+                dirList = dirList + dir + "\r\n";
             }
-            return E4A;
+            return dirList;
         }
         #endregion
 
@@ -331,6 +330,6 @@ namespace zenretix
             return AppDomain.CurrentDomain.BaseDirectory;
         }
         #endregion
+        #endregion
     }
-    #endregion
 }
